@@ -98,7 +98,8 @@ namespace TextEditorControl.Tests
             Assert.All(control.GetComponent<TextEditor>().TextEditorItems, item => Assert.True(item.Target.GetComponent<TextEditorItemControl>()));
             var arrow = FontArrow(control);
             Assert.Equal("Arrow", arrow.Name);
-            Assert.Equal("Arrow/Font/Top/MainPanel/EditorPanel/", arrow.Path);
+            Assert.Equal(Main + "Top/Font/Arrow", arrow.Path);
+            Assert.Same(arrow.ImageTranstion.Target.transform, control.transform.Find(arrow.Path));
             Assert.True(Node(control, Main + "Top/TextDirection/List/Vertical/Icon").GetComponent<ImageTranstionControl>());
         }
 
@@ -165,7 +166,7 @@ namespace TextEditorControl.Tests
             Assert.Equal(80, (float)json["ActionItemSize"][1]["x"]);
             var arrow = json["ImageTranstions"][0];
             Assert.Equal("Arrow", (string)arrow["Name"]);
-            Assert.Equal("Arrow/Font/Top/MainPanel/EditorPanel/", (string)arrow["Path"]);
+            Assert.Equal(Main + "Top/Font/Arrow", (string)arrow["Path"]);
             Assert.Equal("FontArrowNormal", (string)arrow["AssetSpriteFourBlock"]["AssetNormalSprite"]["Asset"]);
         }
 

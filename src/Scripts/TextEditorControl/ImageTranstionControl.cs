@@ -59,10 +59,10 @@ namespace TextEditorControl
             var transform = ImageTranstion.Target.transform;
             while (transform != Root)
             {
-                sb.Append(transform.name);
+                sb.Insert(0, transform.name);
                 transform = transform.parent;
-                if (transform)
-                    sb.Append("/");
+                if (transform != Root)
+                    sb.Insert(0, "/");
             }
             return sb.ToString();
         }
