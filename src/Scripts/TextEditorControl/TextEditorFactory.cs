@@ -100,7 +100,7 @@ namespace TextEditorControl
 
         public static T MountControl<T>(Transform controlTemplate) where T : Control
         {
-            var controlFactory = Autofac.ResolutionExtensions.ResolveKeyed<IControlFactory>(DependencyInjection.Container, typeof(T).Name);
+            var controlFactory = DependencyInjection.Container.ResolveKeyed<IControlFactory>(typeof(T).Name);
 
             if (controlFactory == null)
             {
