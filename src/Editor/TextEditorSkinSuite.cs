@@ -281,7 +281,7 @@ namespace TextEditorControl
                 Image = SkinDefine.HyperlinkHighlight
             });
             //字体颜色picker
-            var fontColorPickerGameobject = _mainPanel.transform.Find("Top/TextColor/TextColorPicker").gameObject;
+            var fontColorPickerGameobject = _mainPanel.Find("Top/TextColor/TextColorPicker").gameObject;
             RegisterAsSkin(fontColorPickerGameobject, new SimpleButton.SimpleButtonSkinSuite
             {
                 DefaultIdentifier = DefaultIdentifier,
@@ -295,7 +295,7 @@ namespace TextEditorControl
             });
 
             //字体背景色picker
-            var fontBgColorPickerGameObject = _mainPanel.transform.Find("Top/TextBgColor/TextBackgroundColorPicker").gameObject;
+            var fontBgColorPickerGameObject = _mainPanel.Find("Top/TextBgColor/TextBackgroundColorPicker").gameObject;
             RegisterAsSkin(fontBgColorPickerGameObject, new SimpleButton.SimpleButtonSkinSuite
             {
                 DefaultIdentifier = DefaultIdentifier,
@@ -378,15 +378,15 @@ namespace TextEditorControl
                     });
                 }
             }
-            var item = target.transform.Find("Template/Viewport/Content/Item");
+            var item = target.Find("Template/Viewport/Content/Item");
             if (item == null) return;
-            RegisterAsSkin(item.transform.Find("Item Background").gameObject,
+            RegisterAsSkin(item.Find("Item Background").gameObject,
                 new UnityImage.UnityImageSkinSuite
                 {
                     DefaultIdentifier = DefaultIdentifier,
                     AssetName = SkinDefine.SelectAreaNormal
                 });
-            RegisterAsSkin(item.transform.Find("Item Checkmark").gameObject, new UnityImage.UnityImageSkinSuite
+            RegisterAsSkin(item.Find("Item Checkmark").gameObject, new UnityImage.UnityImageSkinSuite
             {
                 DefaultIdentifier = DefaultIdentifier,
                 AssetName = SkinDefine.SelectAreaNormal_SMAL
@@ -562,13 +562,13 @@ namespace TextEditorControl
                 //应用模板中的Item皮肤
                 var item = target.transform.Find("Template/Viewport/Content/Item");
                 if (item == null) return;
-                RegisterAsSkin(item.transform.Find("Item Background").gameObject,
+                RegisterAsSkin(item.Find("Item Background").gameObject,
                     new UnityImage.UnityImageSkinSuite
                     {
                         DefaultIdentifier = DefaultIdentifier,
                         AssetName = DropDownSkinDefine.SelectAreaNormal
                     });
-                RegisterAsSkin(item.transform.Find("Item Checkmark").gameObject, new UnityImage.UnityImageSkinSuite
+                RegisterAsSkin(item.Find("Item Checkmark").gameObject, new UnityImage.UnityImageSkinSuite
                 {
                     DefaultIdentifier = DefaultIdentifier,
                     AssetName = DropDownSkinDefine.SelectAreaNormal_SMAL

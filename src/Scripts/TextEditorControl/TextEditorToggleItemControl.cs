@@ -18,7 +18,7 @@ namespace TextEditorControl
         protected override void OnAwake()
         {
             Button = TextEditorFactory.MountSimpleButton(transform);
-            var t = transform.transform.Find("Check");
+            var t = transform.Find("Check");
             if (!t)
                 return;
             Frame = TextEditorFactory.MountImage(transform.Find("Check/Frame"));
