@@ -589,14 +589,14 @@ namespace TextEditorControl
             {
                 throw new System.ArgumentNullException("target");
             }
-            var uguiContorol = target.GetComponent<ImageTranstionControl>();
-            if (uguiContorol == null)
+            var ctrl = target.GetComponent<ImageTranstionControl>();
+            if (ctrl == null)
             {
                 throw new System.ArgumentNullException("ImageTranstionControl");
             }
 
             RegisterAsSkin(
-                uguiContorol.AssetSpriteFourBlock,
+                ctrl.AssetSpriteFourBlock,
                 "AssetNormalSprite",
                 new NAssetsDatabase.AssetSprite
                 {
@@ -606,7 +606,7 @@ namespace TextEditorControl
                 });
             //高亮
             RegisterAsSkin(
-                uguiContorol.AssetSpriteFourBlock,
+                ctrl.AssetSpriteFourBlock,
                 "AssetHighlightSprite",
                 new NAssetsDatabase.AssetSprite
                 {
@@ -616,7 +616,7 @@ namespace TextEditorControl
                 });
             //按下
             RegisterAsSkin(
-                uguiContorol.AssetSpriteFourBlock,
+                ctrl.AssetSpriteFourBlock,
                 "AssetPressedSprite",
                 new NAssetsDatabase.AssetSprite
                 {
@@ -626,7 +626,7 @@ namespace TextEditorControl
                 });
             //不可用
             RegisterAsSkin(
-                uguiContorol.AssetSpriteFourBlock,
+                ctrl.AssetSpriteFourBlock,
                 "AssetDisableSprite",
                 new NAssetsDatabase.AssetSprite
                 {

@@ -18,8 +18,8 @@ namespace TextEditorControl
         protected override void OnAwake()
         {
             Button = TextEditorFactory.MountSimpleButton(transform);
-            var t = transform.Find("Check");
-            if (!t)
+            var check = transform.Find("Check");
+            if (!check)
                 return;
             Frame = TextEditorFactory.MountImage(transform.Find("Check/Frame"));
             Image = TextEditorFactory.MountImage(transform.Find("Check/Image"));
