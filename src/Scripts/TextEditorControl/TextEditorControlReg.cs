@@ -143,12 +143,12 @@ namespace TextEditorControl
                     continue;
                 }
                 var rectTransform = dropDown.transform as RectTransform;
-                rectTransform.anchorMin = new Vector2(0, 0);
+                rectTransform.anchorMin = Vector2.zero;
                 rectTransform.anchorMax = new Vector2(1f, 1f);
                 rectTransform.pivot = new Vector2(0.5f, 0.5f);
-                rectTransform.offsetMin = new Vector2(0, 0);
-                rectTransform.offsetMax = new Vector2(0, 0);
-                rectTransform.sizeDelta = new Vector2(0, 0);
+                rectTransform.offsetMin = Vector2.zero;
+                rectTransform.offsetMax = Vector2.zero;
+                rectTransform.sizeDelta = Vector2.zero;
             }
 
             if (ImageTranstions == null)
