@@ -1,4 +1,4 @@
-// The jobs of shared/JOBS.md, each through the host's path: the container, the keyed factory and skin, the control.
+// Tests of the plug-in through the host's path: the container, the keyed factory and skin, the control.
 using System;
 using System.IO;
 using System.Linq;
